@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class KeyControls : MonoBehaviour {
+//Enables/Disables controls
+	public bool disable;
+	private Aim aim;
+	private Propulsion prop;
+	private Speed speed;
+	private float xForce;
+		
+	void Awake () {
+		GameObject findControl = GameObject.Find("RocketControl");
+		prop = findControl.GetComponent<Propulsion>();
+		speed = findControl.GetComponent<Speed>();
+		GameObject findAim = GameObject.Find("Aim");
+		aim = findAim.GetComponent<Aim>();
+	}
+	
+	void Update () {
+		if(!disable) {
+			if(Input.GetKey (KeyCode.LeftArrow)) {
+				prop.turnLeft = true;
+			}
+			else {
+				 prop.turnLeft = false;
+			}
+			
+			if(Input.GetKey (KeyCode.RightArrow)) {
+				prop.turnRight = true;
+			}
+			else {
+				 prop.turnRight = false;
+			}
+		
+			xForce = prop.turnFor;
+			
+			if (prop.turnRight && !prop.turnLeft) {
+				aim.aimY = 10;
+				prop.xPos = 50;
+			}
+			
+			if (prop.turnLeft && !prop.turnRight) {
+				aim.aimY = 10;
+				prop.xPos = -50;
+			}
+			
+			if ((prop.turnLeft && prop.turnRight) || (!prop.turnLeft && !prop.turnRight)) {
+								
+				if(speed.velX < -15) {
+					prop.xPos = speed.velX*-1;
+					aim.aimY = 25;
+				}
+				if(speed.velX > 15) {
+					prop.xPos = speed.velX*-1;
+					aim.aimY = 25;
+				}
+				if(speed.velX < 15 && speed.velX > -15) {
+					prop.xPos = 0;
+					aim.aimY = 50;
+				}		
+			}
+		
+		prop.turnFor = xForce;
+		
+		if(!prop.disableBoost && prop.turnLeft && prop.turnRight) {
+				prop.Boost();
+			}
+		}
+	}	
+}

@@ -1,0 +1,42 @@
+/*!
+ * Pseudo-culling class 
+ */
+ 
+using UnityEngine;
+
+public class Occlusion : MonoBehaviour {
+	private GameObject cam;
+	
+	public bool disable;
+	public bool activated;
+
+	public float activateDist = 200;
+	
+	void Awake () {
+		cam = GameObject.Find ("GameCam");
+	}
+	
+	void LateUpdate () {
+		if (!disable) {
+			var sectionDist = 0f;
+
+			// Get active distance
+			sectionDist = transform.position.y - cam.transform.position.y; 
+	
+			if (sectionDist < 0)
+				sectionDist = -sectionDist;
+	
+			// Activate & deactive the model depending on the player's distance
+			if (!activated && sectionDist < activateDist) {
+				transform.gameObject.SetActiveRecursively(true);
+				activated = true;
+			}
+	
+			if (activated && sectionDist > activateDist) {	
+				transform.gameObject.SetActiveRecursively(false);
+				transform.gameObject.active = true;
+				activated = false;
+			}
+		}
+	}
+}

@@ -1,0 +1,105 @@
+using UnityEngine;
+
+ public class XboxControls : MonoBehaviour {
+//Enables/Disables controls
+	 public bool disable;
+	 private Aim aim;
+	 private Propulsion prop;
+	 private Speed speed;
+	 private float xForce;
+	 private float maxAimY = 100;
+	 public float gyroAngle;
+		 
+	 void Awake () {
+		 GameObject findControl = GameObject.Find("RocketControl");
+		 prop = findControl.GetComponent<Propulsion>();
+		 speed = findControl.GetComponent<Speed>();
+		 GameObject findAim = GameObject.Find("Aim");
+		 aim = findAim.GetComponent<Aim>();
+		 Input.gyro.enabled = true;
+	 }
+	
+	 void Update () {
+		 xForce = prop.turnFor;
+		 if(!disable) {
+			 gyroAngle = Input.GetAxis("Horizontal");
+			 
+			
+			 gyroAngle = gyroAngle*500;
+			 gyroAngle = Mathf.Round(gyroAngle);
+			 Debug.Log(gyroAngle.ToString());
+			 float turnAngle = maxAimY;
+			 float findAngle;
+			 
+			 if(gyroAngle > 25) {
+				 findAngle = gyroAngle*.25f;
+				 turnAngle = maxAimY - findAngle - 25;
+				 aim.aimX = gyroAngle - 25;
+				 xForce = gyroAngle;
+				 prop.turnRight = true;	
+			 }
+			 else {
+				 prop.turnRight = false;	
+			 }
+			 
+			 if(gyroAngle < -25) {
+				 findAngle = -gyroAngle*.25f;
+				 turnAngle = maxAimY - findAngle - 25;
+				 aim.aimX = gyroAngle + 25;
+				 xForce = -gyroAngle;
+				 prop.turnLeft = true;
+			 }
+			 else {
+				prop.turnLeft = false;
+			}
+			
+			if(gyroAngle > -25 && gyroAngle < 25) {
+				aim.aimX = 0;
+				turnAngle = 100;
+				xForce = prop.turnFor;
+			}
+			 
+			 if (speed.velX < -15 && prop.turnRight && !prop.turnLeft) {
+				  xForce *= 2;
+			 }
+			 
+			 if (speed.velX > 15 && prop.turnLeft && !prop.turnRight) {
+				 xForce *= 2;
+			 }
+			
+			aim.aimY = turnAngle;
+			
+			//Limit camera view
+			if(aim.aimX < -50) {
+				aim.aimX = -50;
+			}
+			
+			if(aim.aimX > 50) {
+				aim.aimX = 50;
+			}
+			
+			if(aim.aimY < 10) {
+				aim.aimY = 10;
+			}
+			
+			if(aim.aimY > 100) {
+				aim.aimY = 100;
+			}
+			
+			 //prevent too many x forces
+			 if (xForce > 250) {
+				 xForce = 250;
+			 }
+			 
+			 if (xForce < -250) {
+				 xForce = -250;
+			 }
+		}
+		
+		if(!prop.disableBoost && Input.GetKey (KeyCode.JoystickButton0)) {
+				prop.Boost();
+			}
+		
+		prop.turnFor = xForce;
+	 }	
+}
