@@ -61,11 +61,11 @@ public static class Host
 				if (button == null)
 					return "no " + arg + "\n";
 				Input.mousePosition = GameObject.Find("PhysicsCam").camera.WorldToScreenPoint(button.transform.position);
-				Hold(() => Input.held.Add(KeyCode.Mouse0), 1, () => Input.held.Remove(KeyCode.Mouse0));
+				Hold(() => Input.SetKey(KeyCode.Mouse0, true), 1, () => Input.SetKey(KeyCode.Mouse0, false));
 				return "";
 			case "key":
 				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg);
-				Hold(() => Input.held.Add(key), count, () => Input.held.Remove(key));
+				Hold(() => Input.SetKey(key, true), count, () => Input.SetKey(key, false));
 				return "";
 			case "touch":
 				float[] xs = arg == "left" ? new[] { 0.25f } : arg == "right" ? new[] { 0.75f } : new[] { 0.25f, 0.75f };

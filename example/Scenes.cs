@@ -214,7 +214,6 @@ public static class Scenes
 		{
 			Add<EnableTutorial>(Solid("TutorialPoint", group, 0, 5, 0, true)).pointTut = true;
 			Add<DisableTutorial>(Solid("TutorialPointEnd", group, 0, 35, 0, true)).disablePoint = true;
-			Add<EnableTutorial>(Solid("TutorialBoost", group, 0, 45, 0, true)).firstBoost = true;
 		}
 		foreach (Transform item in group.transform)
 			if (!item.collider.isTrigger)

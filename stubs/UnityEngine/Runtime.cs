@@ -239,16 +239,16 @@ namespace UnityEngine
 		public bool enabled;
 	}
 
-	/// Input that the host sets; pressed and released keys are found by comparing frames.
+	/// Input that the host sets; a key pressed or released between two frames counts in the next.
 	public static class Input
 	{
 		public static Touch[] touches;
 		public static Vector3 acceleration;
 		public static Vector3 mousePosition;
 		public static Gyroscope gyro;
-		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static HashSet<KeyCode> before = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
+		static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 
 		static Input() { Reset(); }
 
@@ -257,18 +257,26 @@ namespace UnityEngine
 			touches = new Touch[0];
 			acceleration = mousePosition = Vector3.zero;
 			gyro = new Gyroscope();
-			held.Clear();
 			axes.Clear();
-			before.Clear();
+			held.Clear();
+			pressed.Clear();
+			released.Clear();
 			down.Clear();
 			up.Clear();
 		}
 
+		public static void SetKey(KeyCode key, bool isDown)
+		{
+			if (isDown ? held.Add(key) : held.Remove(key))
+				(isDown ? pressed : released).Add(key);
+		}
+
 		internal static void BeginFrame()
 		{
-			down = new HashSet<KeyCode>(held.Except(before));
-			up = new HashSet<KeyCode>(before.Except(held));
-			before = new HashSet<KeyCode>(held);
+			down = new HashSet<KeyCode>(pressed);
+			up = new HashSet<KeyCode>(released);
+			pressed.Clear();
+			released.Clear();
 		}
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
