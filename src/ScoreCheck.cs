@@ -137,8 +137,8 @@ public class ScoreCheck : MonoBehaviour {
 		PreviewLabs.PlayerPrefs.SetString(BestTimeExport, 
 			BestSec[curLvl] + ":" + BestMil[curLvl]);
 		
-		// Only levels 0 to 17 unlock a successor, so this method reaches at most level 18.
-		if (curLvl < 18)
+		// Levels 0 to 18 unlock a successor, so the last level, 19, can be unlocked too.
+		if (curLvl < 19)
 		{
 			int nxtLvlCheckInt = curLvl + 1;
 			string nextLvlCheckStr = "Lvl" + nxtLvlCheckInt.ToString() + "-StarRate";
