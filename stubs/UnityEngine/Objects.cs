@@ -15,7 +15,12 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
+		/// A component goes with its object.
+		static bool IsNull(Object o)
+		{
+			Component c = o as Component;
+			return (object)o == null || o.destroyed || (object)c != null && c.gameObject.destroyed;
+		}
 		public static bool operator ==(Object a, Object b)
 		{
 			if (IsNull(a) || IsNull(b))
@@ -42,11 +47,7 @@ namespace UnityEngine
 				return;
 			go.transform.parent = null;
 			foreach (GameObject part in go.Subtree())
-			{
 				part.destroyed = true;
-				foreach (Component c in part.components)
-					c.destroyed = true;
-			}
 			Engine.objects.RemoveAll(o => o.destroyed);
 		}
 
@@ -141,7 +142,6 @@ namespace UnityEngine
 			{
 				Component cc = c.Copy();
 				cc.gameObject = copy;
-				cc.awoken = false;
 				copy.components.Add(cc);
 			}
 			Transform t = copy.GetComponent<Transform>();
@@ -171,7 +171,16 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-		internal Component Copy() { return (Component)MemberwiseClone(); }
+		/// A copy that has not woken or started yet.
+		internal Component Copy()
+		{
+			Component c = (Component)MemberwiseClone();
+			c.awoken = false;
+			MonoBehaviour script = c as MonoBehaviour;
+			if ((object)script != null)
+				script.started = false;
+			return c;
+		}
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }

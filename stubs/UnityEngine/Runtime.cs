@@ -178,7 +178,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in coroutines.ToList())
 			{
 				coroutines.Remove(c);
-				if (!c.Key.gameObject.active || c.Key.destroyed)
+				if (!c.Key || !c.Key.gameObject.active)
 					continue;
 				float wait = waits[c.Value] - scaled;
 				if (wait > 0)
