@@ -112,6 +112,8 @@ public class RuleTests : GameTest
 		SoundLibrary sound = Get<SoundLibrary>("SoundLibrary");
 		Assert.True(sound.muteEffect);
 		Assert.True(sound.muteMusic);
+		Run("frames 20");
+		Assert.False(Get<AudioSource>("RChanNoise").isPlaying);
 		Assert.False(Get<GyroControls>("Controls").enabled);
 		Assert.True(Get<TouchControls>("Controls").enabled);
 	}
