@@ -50,7 +50,8 @@ public static class Host
 		if (words.Length == 0)
 			return "";
 		string arg = words.Length > 1 ? words[1] : null;
-		int count = words.Length > 2 ? int.Parse(words[2]) : 1;
+		int count;
+		int.TryParse(words.Length > 2 ? words[2] : "1", out count);
 		switch (words[0])
 		{
 			case "frames":

@@ -121,6 +121,8 @@ public class JobTests : GameTest
 		Run("hit Collider");
 		Assert.Equal(190, Get<Respawner>("RocketControl").health, 1);
 		Assert.True(Prop.stun);
+		Run("hit Missile Collider");
+		Assert.Null(GameObject.Find("Missile"));
 		Run("hit Spikes");
 		Assert.True(State.dead);
 		GameObject oldBody = GameObject.Find("Dr. Rocket");
