@@ -15,8 +15,7 @@ namespace UnityEngine
 		internal static bool building;
 		static readonly List<string> sceneNames = new List<string>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
-		static readonly Dictionary<IEnumerator, float> waits = new Dictionary<IEnumerator, float>();
+		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static string pendingLevel;
 		static float fixedTime;
@@ -40,7 +39,6 @@ namespace UnityEngine
 		{
 			objects.Clear();
 			coroutines.Clear();
-			waits.Clear();
 			log.Clear();
 			errors.Clear();
 			GUI.drawn.Clear();
@@ -162,7 +160,7 @@ namespace UnityEngine
 					b.started = true;
 					IEnumerator routine = Call(b, "Start") as IEnumerator;
 					if (routine != null)
-						Resume(b, routine);
+						Resume(new Coroutine { owner = b, routine = routine });
 				}
 			fixedTime += scaled;
 			while (Time.fixedDeltaTime > 0 && fixedTime >= Time.fixedDeltaTime - 1e-6f)
@@ -175,19 +173,15 @@ namespace UnityEngine
 			}
 			Time.deltaTime = scaled;
 			Each("Update");
-			foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in coroutines.ToList())
+			foreach (Coroutine c in coroutines.ToList())
 			{
 				coroutines.Remove(c);
-				if (!c.Key || !c.Key.gameObject.active)
+				if (!c.owner || !c.owner.gameObject.active)
 					continue;
-				float wait = waits[c.Value] - scaled;
-				if (wait > 0)
-				{
-					waits[c.Value] = wait;
+				if ((c.wait -= scaled) > 0)
 					coroutines.Add(c);
-				}
 				else
-					Resume(c.Key, c.Value);
+					Resume(c);
 			}
 			Each("LateUpdate");
 			GUI.drawn.Clear();
@@ -200,13 +194,21 @@ namespace UnityEngine
 			}
 		}
 
-		static void Resume(MonoBehaviour owner, IEnumerator routine)
+		/// Runs the routine to its next yield and keeps it, with the time it waits, until it ends.
+		static void Resume(Coroutine c)
 		{
-			if (!routine.MoveNext())
+			if (!c.routine.MoveNext())
 				return;
-			WaitForSeconds w = routine.Current as WaitForSeconds;
-			waits[routine] = w == null ? 0 : w.seconds;
-			coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
+			WaitForSeconds w = c.routine.Current as WaitForSeconds;
+			c.wait = w == null ? 0 : w.seconds;
+			coroutines.Add(c);
+		}
+
+		class Coroutine
+		{
+			public MonoBehaviour owner;
+			public IEnumerator routine;
+			public float wait;
 		}
 	}
 
