@@ -151,6 +151,7 @@ public class ScoreCheck : MonoBehaviour {
 			{
 				string skipLvl = "Lvl" + nxtLvlCheckInt.ToString() + "-StarRate";
 				PreviewLabs.PlayerPrefs.SetInt(skipLvl, 1);
+				starArray[nxtLvlCheckInt] = 1;
 			}
 		}
 		PreviewLabs.PlayerPrefs.Flush();
