@@ -192,6 +192,7 @@ public class ScoreSet : MonoBehaviour {
 		state.Reset();
 		
 		pNum = 0;
+		starNum = 0;
 		oldPNum = 0;
 		levelPNum = 0f;
 		outP = 0f;

@@ -21,6 +21,15 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void AnUnlockedLevelStaysUnlockedWhenItsOwnRecordIsSaved()
+	{
+		Records.starArray[0] = 2;
+		Records.Save(0);
+		Records.Save(1);
+		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("Lvl1-StarRate"));
+	}
+
+	[Fact]
 	public void FirstLevelStaysOpenAndLockedLevelsDoNotStart()
 	{
 		Assert.Equal(1, Records.starArray[0]);
@@ -62,6 +71,20 @@ public class RuleTests : GameTest
 		Assert.Equal(new float[] { 7 * 36, 6 * 36, 0 }, new[] { Get<RollerNum>("Percent1th").outAngle,
 			Get<RollerNum>("Percent10th").outAngle, Get<RollerNum>("Percent100th").outAngle });
 		Assert.Equal(3, Records.starArray[0]);
+	}
+
+	[Fact]
+	public void TheNextRunStartsWithNoStars()
+	{
+		StartLevel(0);
+		Run("hit Point", "hit Point", "hit Point");
+		FinishLevel();
+		Run("tap Resume");
+		Until(() => Loader.CurrentLevel == 1 && Loader.LevelPlay);
+		Run("frames 5");
+		FinishLevel();
+		Assert.Equal(1, Records.starArray[1]);
+		Assert.Equal(0, PreviewLabs.PlayerPrefs.GetInt("Lvl2-StarRate"));
 	}
 
 	[Fact]
