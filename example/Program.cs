@@ -82,7 +82,7 @@ public static class Host
 			case "hit":
 				return Hit(arg, words.Length > 2 ? words[2] : "Torso");
 			case "show":
-				return arg == null ? string.Join("", GUI.drawn.Select(d => d + "\n")) : Show(arg);
+				return arg == null ? string.Join("", GUI.drawn.Select(d => d + "\n")) : Show(string.Join(" ", words.Skip(1)));
 			default:
 				return "unknown command: " + words[0] + "\n";
 		}
