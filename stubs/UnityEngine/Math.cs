@@ -247,7 +247,7 @@ namespace UnityEngine
 			if (target - current > 0 == output > target)
 			{
 				output = target;
-				currentVelocity = dt > 0 ? (output - target) / dt : 0;
+				currentVelocity = 0;
 			}
 			return output;
 		}
