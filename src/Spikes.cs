@@ -28,7 +28,7 @@ public class Spikes : MonoBehaviour {
 			// for it to get a bit weird.
 			if (!stabbed && !respawner.respawned) {
 				for (int num = 0; num < limbs.BodyParts.GetLength(0); num++) {
-					if (info.collider == limbs.BodyParts[1].bodyPart.collider) {
+					if (info.collider == limbs.BodyParts[num].bodyPart.collider) {
 						stabbedObject = info.gameObject;
 						CreateJoint ();
 						stabbed = true;

@@ -123,7 +123,7 @@ public class JobTests : GameTest
 		Assert.True(Prop.stun);
 		Run("hit Missile Collider");
 		Assert.Null(GameObject.Find("Missile"));
-		Run("hit Spikes");
+		Run("hit Spikes LArm");
 		Assert.True(State.dead);
 		GameObject oldBody = GameObject.Find("Dr. Rocket");
 		Until(() => !State.dead);
