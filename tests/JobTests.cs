@@ -154,6 +154,7 @@ public class JobTests : GameTest
 		Assert.True(Get<AdMobAndroidAdapter>("AdMobAndroidBanner").bannerShown);
 		Assert.Equal(4, Get<ScoreSet>("ScoreInfo").starNum);
 		Assert.Equal(36, Get<RollerNum>("Percent100th").outAngle);
+		Assert.Equal(0, Get<RollerNum>("Percent10th").outAngle);
 		Assert.True(Get<Renderer>("NewHighScore").enabled);
 		Assert.True(Get<Renderer>("NewBestTime").enabled);
 		string[] saved = File.ReadAllLines(prefsFile);
