@@ -27,8 +27,8 @@ public class Timer : MonoBehaviour {
 		time = Time.time - startTime;
 		
 		minutes = time/60; 
-		seconds = time;
-		milSeconds = (time*100)%100;
+		seconds = (int)time;
+		milSeconds = (int)(time*100)%100;
 			
 		if (seconds >= 60) {
 			seconds = 60;

@@ -236,6 +236,8 @@ public class JobTests : GameTest
 		Assert.Contains(" 2\n", hud);
 		Assert.Contains(" 35:00\n", hud);
 		Assert.Contains("texture (", hud);
+		Run("frames 25");
+		Assert.Contains(" 01:6", Host.Execute("show"));
 	}
 
 	[Fact]
