@@ -192,6 +192,10 @@ public class Menu : MonoBehaviour {
             }
 
         }
+        else if (Input.GetKeyUp(KeyCode.Escape) && levelLoader.LevelScore == false && pause == false && showMini == false && moveMini == false)
+        {
+            EnableMiniMenu();
+        }
 
         if (moveMini)
         {
