@@ -22,13 +22,13 @@ public class TouchControls : MonoBehaviour {
 				if(touch.position.x < Screen.width/2 && (touch.phase == TouchPhase.Stationary)) {
 					prop.turnLeft = true;
 				}
-				if (touch.phase == TouchPhase.Ended) {
+				if (touch.position.x < Screen.width/2 && touch.phase == TouchPhase.Ended) {
 					prop.turnLeft = false;
 				}
 				if(touch.position.x > Screen.width/2 && (touch.phase == TouchPhase.Stationary)) {
 					prop.turnRight = true;				
 				}
-				if (touch.phase == TouchPhase.Ended) {
+				if (touch.position.x > Screen.width/2 && touch.phase == TouchPhase.Ended) {
 					prop.turnRight = false;
 				}
 			}
