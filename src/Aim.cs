@@ -12,6 +12,6 @@ public class Aim : MonoBehaviour {
 	}
 
     void FixedUpdate () {
-		transform.position = new Vector3(limbs.BodyParts[1].bodyPos.x+aimX, limbs.BodyParts[1].bodyPos.y+aimY, 0);
+		transform.position = new Vector3(limbs.BodyParts[(int)LimbType.Torso].bodyPos.x+aimX, limbs.BodyParts[(int)LimbType.Torso].bodyPos.y+aimY, 0);
 	}
 }

@@ -23,7 +23,7 @@ public class AirPlane : MonoBehaviour {
 	
 	void FixedUpdate () {
 		if (!disable && !move) {
-			var yDist = transform.position.y - limbs.BodyParts[1].bodyPos.y;
+			var yDist = transform.position.y - limbs.BodyParts[(int)LimbType.Torso].bodyPos.y;
 			
 			if (yDist < 100 && yDist > 0 && !move){
 				// Store the location.

@@ -58,7 +58,7 @@ public class Asteroid : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter (Collision info) {
-		if (info.collider == limbs.BodyParts[1].bodyPart.collider || info.collider == limbs.BodyParts[0].bodyPart.collider) {
+		if (info.collider == limbs.BodyParts[(int)LimbType.Torso].bodyPart.collider || info.collider == limbs.BodyParts[(int)LimbType.Head].bodyPart.collider) {
 			var col_x = info.impactForceSum.x * 0.7F;
 			var col_y = info.impactForceSum.y * 0.7F;
 			

@@ -59,7 +59,7 @@ public class CameraMovement : MonoBehaviour {
 	}
 	
 	public void ResetFocusObject (Vector3 pos) {
-		focusObject = limbs.BodyParts[1].bodyPart;
+		focusObject = limbs.BodyParts[(int)LimbType.Torso].bodyPart;
 		camObject.transform.position = pos;
 	}
 	
@@ -71,7 +71,7 @@ public class CameraMovement : MonoBehaviour {
 	}
 	
 	public void EndRoundCam() {
-		focusObject = limbs.BodyParts[1].bodyPart;
+		focusObject = limbs.BodyParts[(int)LimbType.Torso].bodyPart;
 		dead = false;
 		center = true;
 		centered = false;
@@ -85,7 +85,7 @@ public class CameraMovement : MonoBehaviour {
 	}
 	
 	public void StartRoundCam () {
-		focusObject = limbs.BodyParts[1].bodyPart;
+		focusObject = limbs.BodyParts[(int)LimbType.Torso].bodyPart;
 		dead = false;
 		center = false;
 		centered = false;
@@ -100,7 +100,7 @@ public class CameraMovement : MonoBehaviour {
 	}
 	
 	public void MenuCam () {
-		focusObject = limbs.BodyParts[1].bodyPart;
+		focusObject = limbs.BodyParts[(int)LimbType.Torso].bodyPart;
 		dead = false;
 		center = true;
 		centered = false;
@@ -115,7 +115,7 @@ public class CameraMovement : MonoBehaviour {
 	}
 	
 	public void DeathCam() {
-		focusObject = limbs.BodyParts[1].bodyPart;
+		focusObject = limbs.BodyParts[(int)LimbType.Torso].bodyPart;
 		dead = true;
 		
 		curOrthAmount = deathOrthAmount;
@@ -190,15 +190,15 @@ public class CameraMovement : MonoBehaviour {
 		float averageVelX = 0;
 		float averageVelY = 0;
 		
-		averageX += (limbs.BodyParts[0].bodyPart.transform.position.x);
-		averageX += (limbs.BodyParts[1].bodyPart.transform.position.x);
-		averageY += (limbs.BodyParts[0].bodyPart.transform.position.y);
-		averageY += (limbs.BodyParts[1].bodyPart.transform.position.y);
+		averageX += (limbs.BodyParts[(int)LimbType.Head].bodyPart.transform.position.x);
+		averageX += (limbs.BodyParts[(int)LimbType.Torso].bodyPart.transform.position.x);
+		averageY += (limbs.BodyParts[(int)LimbType.Head].bodyPart.transform.position.y);
+		averageY += (limbs.BodyParts[(int)LimbType.Torso].bodyPart.transform.position.y);
 		
-		averageVelX += (limbs.BodyParts[0].rigidbody.velocity.x);
-		averageVelX += (limbs.BodyParts[1].rigidbody.velocity.x);
-		averageVelY += (limbs.BodyParts[0].rigidbody.velocity.y);
-		averageVelY += (limbs.BodyParts[1].rigidbody.velocity.y);
+		averageVelX += (limbs.BodyParts[(int)LimbType.Head].rigidbody.velocity.x);
+		averageVelX += (limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity.x);
+		averageVelY += (limbs.BodyParts[(int)LimbType.Head].rigidbody.velocity.y);
+		averageVelY += (limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity.y);
 		
 		averageX *= 0.5f;
 		averageY *= 0.5f;

@@ -20,14 +20,14 @@ public class EndTrig : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter (Collider other) {
-		if (limbs.BodyParts[1].bodyPart != null) {
+		if (limbs.BodyParts[(int)LimbType.Torso].bodyPart != null) {
 		  if (!state.dead && !levelLoader.Loading) {
-			if (other.collider == limbs.BodyParts[1].bodyPart.collider) {
+			if (other.collider == limbs.BodyParts[(int)LimbType.Torso].bodyPart.collider) {
 				levelLoader.EndingLevel ();
 				
-				var vel = limbs.BodyParts[1].rigidbody.velocity;
-				limbs.BodyParts[1].rigidbody.velocity = vel + transform.up * boostSpeed;
-				limbs.BodyParts[1].rigidbody.drag = 0F;
+				var vel = limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity;
+				limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity = vel + transform.up * boostSpeed;
+				limbs.BodyParts[(int)LimbType.Torso].rigidbody.drag = 0F;
 					
 				state.GetBoost();
 				state.boost = true;

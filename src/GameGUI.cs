@@ -153,14 +153,14 @@ public class GameGUI : MonoBehaviour {
 
 	void LateUpdate () {
 		// Find projected position of particle
-		pointPos = mCam.WorldToScreenPoint(new Vector2(limbs.BodyParts[1].bodyPos.x, limbs.BodyParts[1].bodyPos.y));
+		pointPos = mCam.WorldToScreenPoint(new Vector2(limbs.BodyParts[(int)LimbType.Torso].bodyPos.x, limbs.BodyParts[(int)LimbType.Torso].bodyPos.y));
 		
 		// Convert to GUI position
 		pRect = new Rect (pointPos.x, Screen.height - pointPos.y - 30, 128, 75);
 		
 		// Position the emitters accordingly
-		pEmit.transform.position = new Vector3 (limbs.BodyParts[1].bodyPos.x + 16, limbs.BodyParts[1].bodyPos.y - 4.8F, -25);
-		fEmit.transform.position = new Vector3 (limbs.BodyParts[1].bodyPos.x - 4, limbs.BodyParts[1].bodyPos.y + 2.8F, -25);
+		pEmit.transform.position = new Vector3 (limbs.BodyParts[(int)LimbType.Torso].bodyPos.x + 16, limbs.BodyParts[(int)LimbType.Torso].bodyPos.y - 4.8F, -25);
+		fEmit.transform.position = new Vector3 (limbs.BodyParts[(int)LimbType.Torso].bodyPos.x - 4, limbs.BodyParts[(int)LimbType.Torso].bodyPos.y + 2.8F, -25);
 
 		// Boost Bar
 		boostNum = Mathf.Lerp(boostNum, prop.boostSpeed, Time.deltaTime / 0.1F);

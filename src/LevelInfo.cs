@@ -11,7 +11,7 @@ public class LevelInfo : MonoBehaviour {
     public void EnableLevel (){
 
 		Limbs rLimbs = GameObject.Find("RocketControl").GetComponent<Limbs>();
-        transform.position = new Vector3(0, rLimbs.BodyParts[1].bodyPos.y + startPos, 0);
+        transform.position = new Vector3(0, rLimbs.BodyParts[(int)LimbType.Torso].bodyPos.y + startPos, 0);
 
         foreach (Transform currentChild in transform)
         {

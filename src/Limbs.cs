@@ -32,49 +32,49 @@ public class Limbs : MonoBehaviour {
 		lEye = GameObject.Find("LEye");
 		bleed = GameObject.Find("BloodParticle").GetComponent<ParticleEmitter>();
 		
-		BodyParts[0].bodyPart = GameObject.Find("Head");
-		BodyParts[0].bodyPos = BodyParts[0].bodyPart.transform.position;
-		BodyParts[0].bodyRot = BodyParts[0].bodyPart.transform.rotation;
-		BodyParts[0].pEmit = GameObject.Find("HeadEmit").particleEmitter;
-		BodyParts[0].rigidbody = BodyParts[0].bodyPart.rigidbody;
-		BodyParts[0].hinge = BodyParts[0].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.Head].bodyPart = GameObject.Find("Head");
+		BodyParts[(int)LimbType.Head].bodyPos = BodyParts[(int)LimbType.Head].bodyPart.transform.position;
+		BodyParts[(int)LimbType.Head].bodyRot = BodyParts[(int)LimbType.Head].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.Head].pEmit = GameObject.Find("HeadEmit").particleEmitter;
+		BodyParts[(int)LimbType.Head].rigidbody = BodyParts[(int)LimbType.Head].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.Head].hinge = BodyParts[(int)LimbType.Head].bodyPart.hingeJoint;
 		
-		BodyParts[1].bodyPart = GameObject.Find("Torso");
-		BodyParts[1].bodyPos = BodyParts[1].bodyPart.transform.position;
-		BodyParts[1].bodyRot = BodyParts[1].bodyPart.transform.rotation;
-		BodyParts[1].pEmit = GameObject.Find("TorsoEmit").particleEmitter;
-		BodyParts[1].rigidbody = BodyParts[1].bodyPart.rigidbody;
-		BodyParts[1].hinge = BodyParts[0].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.Torso].bodyPart = GameObject.Find("Torso");
+		BodyParts[(int)LimbType.Torso].bodyPos = BodyParts[(int)LimbType.Torso].bodyPart.transform.position;
+		BodyParts[(int)LimbType.Torso].bodyRot = BodyParts[(int)LimbType.Torso].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.Torso].pEmit = GameObject.Find("TorsoEmit").particleEmitter;
+		BodyParts[(int)LimbType.Torso].rigidbody = BodyParts[(int)LimbType.Torso].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.Torso].hinge = BodyParts[(int)LimbType.Head].bodyPart.hingeJoint;
 		
-		BodyParts[2].bodyPart = GameObject.Find("LArm");
-		BodyParts[2].bodyPos = BodyParts[2].bodyPart.transform.position;
-		BodyParts[2].bodyRot = BodyParts[2].bodyPart.transform.rotation;
-		BodyParts[2].pEmit = GameObject.Find("LArmEmit").particleEmitter;
-		BodyParts[2].rigidbody = BodyParts[2].bodyPart.rigidbody;
-		BodyParts[2].hinge = BodyParts[2].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.LArm].bodyPart = GameObject.Find("LArm");
+		BodyParts[(int)LimbType.LArm].bodyPos = BodyParts[(int)LimbType.LArm].bodyPart.transform.position;
+		BodyParts[(int)LimbType.LArm].bodyRot = BodyParts[(int)LimbType.LArm].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.LArm].pEmit = GameObject.Find("LArmEmit").particleEmitter;
+		BodyParts[(int)LimbType.LArm].rigidbody = BodyParts[(int)LimbType.LArm].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.LArm].hinge = BodyParts[(int)LimbType.LArm].bodyPart.hingeJoint;
 		
-		BodyParts[3].bodyPart = GameObject.Find("RArm");
-		BodyParts[3].bodyPos = BodyParts[3].bodyPart.transform.position;
-		BodyParts[3].bodyRot = BodyParts[3].bodyPart.transform.rotation;
-		BodyParts[3].pEmit = GameObject.Find("RArmEmit").particleEmitter;
-		BodyParts[3].rigidbody = BodyParts[3].bodyPart.rigidbody;
-		BodyParts[3].hinge = BodyParts[3].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.RArm].bodyPart = GameObject.Find("RArm");
+		BodyParts[(int)LimbType.RArm].bodyPos = BodyParts[(int)LimbType.RArm].bodyPart.transform.position;
+		BodyParts[(int)LimbType.RArm].bodyRot = BodyParts[(int)LimbType.RArm].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.RArm].pEmit = GameObject.Find("RArmEmit").particleEmitter;
+		BodyParts[(int)LimbType.RArm].rigidbody = BodyParts[(int)LimbType.RArm].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.RArm].hinge = BodyParts[(int)LimbType.RArm].bodyPart.hingeJoint;
 		
-		BodyParts[4].bodyPart = GameObject.Find("LLeg");
-		BodyParts[4].bodyPos = BodyParts[4].bodyPart.transform.position;
-		BodyParts[4].bodyRot = BodyParts[4].bodyPart.transform.rotation;
-		BodyParts[4].pEmit = GameObject.Find("LLegEmit").particleEmitter;
-		BodyParts[4].trail = GameObject.Find("LTrailEmit").GetComponent<TrailRenderer>();
-		BodyParts[4].rigidbody = BodyParts[4].bodyPart.rigidbody;
-		BodyParts[4].hinge = BodyParts[4].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.LLeg].bodyPart = GameObject.Find("LLeg");
+		BodyParts[(int)LimbType.LLeg].bodyPos = BodyParts[(int)LimbType.LLeg].bodyPart.transform.position;
+		BodyParts[(int)LimbType.LLeg].bodyRot = BodyParts[(int)LimbType.LLeg].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.LLeg].pEmit = GameObject.Find("LLegEmit").particleEmitter;
+		BodyParts[(int)LimbType.LLeg].trail = GameObject.Find("LTrailEmit").GetComponent<TrailRenderer>();
+		BodyParts[(int)LimbType.LLeg].rigidbody = BodyParts[(int)LimbType.LLeg].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.LLeg].hinge = BodyParts[(int)LimbType.LLeg].bodyPart.hingeJoint;
 		
-		BodyParts[5].bodyPart = GameObject.Find("RLeg");
-		BodyParts[5].bodyPos = BodyParts[5].bodyPart.transform.position;
-		BodyParts[5].bodyRot = BodyParts[5].bodyPart.transform.rotation;
-		BodyParts[5].pEmit = GameObject.Find("RLegEmit").particleEmitter;
-		BodyParts[5].trail = GameObject.Find("RTrailEmit").GetComponent<TrailRenderer>();
-		BodyParts[5].rigidbody = BodyParts[5].bodyPart.rigidbody;
-		BodyParts[5].hinge = BodyParts[5].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.RLeg].bodyPart = GameObject.Find("RLeg");
+		BodyParts[(int)LimbType.RLeg].bodyPos = BodyParts[(int)LimbType.RLeg].bodyPart.transform.position;
+		BodyParts[(int)LimbType.RLeg].bodyRot = BodyParts[(int)LimbType.RLeg].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.RLeg].pEmit = GameObject.Find("RLegEmit").particleEmitter;
+		BodyParts[(int)LimbType.RLeg].trail = GameObject.Find("RTrailEmit").GetComponent<TrailRenderer>();
+		BodyParts[(int)LimbType.RLeg].rigidbody = BodyParts[(int)LimbType.RLeg].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.RLeg].hinge = BodyParts[(int)LimbType.RLeg].bodyPart.hingeJoint;
 		
 		for (int index = 0; index < BodyParts.GetLength(0); index++){
 			BodyParts[index].pEmit.gameObject.active = false;
@@ -94,48 +94,48 @@ public class Limbs : MonoBehaviour {
 		lEye = GameObject.Find("LEye");
 		bleed = GameObject.Find("BloodParticle").GetComponent<ParticleEmitter>();
 		
-		BodyParts[0].bodyPart = GameObject.Find("Head");
-		BodyParts[0].bodyPos = BodyParts[0].bodyPart.transform.position;
-		BodyParts[0].bodyRot = BodyParts[0].bodyPart.transform.rotation;
-		BodyParts[0].pEmit = GameObject.Find("HeadEmit").particleEmitter;
-		BodyParts[0].rigidbody = BodyParts[0].bodyPart.rigidbody;
-		BodyParts[0].hinge = BodyParts[0].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.Head].bodyPart = GameObject.Find("Head");
+		BodyParts[(int)LimbType.Head].bodyPos = BodyParts[(int)LimbType.Head].bodyPart.transform.position;
+		BodyParts[(int)LimbType.Head].bodyRot = BodyParts[(int)LimbType.Head].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.Head].pEmit = GameObject.Find("HeadEmit").particleEmitter;
+		BodyParts[(int)LimbType.Head].rigidbody = BodyParts[(int)LimbType.Head].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.Head].hinge = BodyParts[(int)LimbType.Head].bodyPart.hingeJoint;
 		
-		BodyParts[1].bodyPart = GameObject.Find("Torso");
-		BodyParts[1].bodyPos = BodyParts[1].bodyPart.transform.position;
-		BodyParts[1].bodyRot = BodyParts[1].bodyPart.transform.rotation;
-		BodyParts[1].pEmit = GameObject.Find("TorsoEmit").particleEmitter;
-		BodyParts[1].rigidbody = BodyParts[1].bodyPart.rigidbody;
-		BodyParts[1].hinge = BodyParts[0].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.Torso].bodyPart = GameObject.Find("Torso");
+		BodyParts[(int)LimbType.Torso].bodyPos = BodyParts[(int)LimbType.Torso].bodyPart.transform.position;
+		BodyParts[(int)LimbType.Torso].bodyRot = BodyParts[(int)LimbType.Torso].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.Torso].pEmit = GameObject.Find("TorsoEmit").particleEmitter;
+		BodyParts[(int)LimbType.Torso].rigidbody = BodyParts[(int)LimbType.Torso].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.Torso].hinge = BodyParts[(int)LimbType.Head].bodyPart.hingeJoint;
 		
-		BodyParts[2].bodyPart = GameObject.Find("LArm");
-		BodyParts[2].bodyPos = BodyParts[2].bodyPart.transform.position;
-		BodyParts[2].bodyRot = BodyParts[2].bodyPart.transform.rotation;
-		BodyParts[2].pEmit = GameObject.Find("LArmEmit").particleEmitter;
-		BodyParts[2].rigidbody = BodyParts[2].bodyPart.rigidbody;
-		BodyParts[2].hinge = BodyParts[2].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.LArm].bodyPart = GameObject.Find("LArm");
+		BodyParts[(int)LimbType.LArm].bodyPos = BodyParts[(int)LimbType.LArm].bodyPart.transform.position;
+		BodyParts[(int)LimbType.LArm].bodyRot = BodyParts[(int)LimbType.LArm].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.LArm].pEmit = GameObject.Find("LArmEmit").particleEmitter;
+		BodyParts[(int)LimbType.LArm].rigidbody = BodyParts[(int)LimbType.LArm].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.LArm].hinge = BodyParts[(int)LimbType.LArm].bodyPart.hingeJoint;
 		
-		BodyParts[3].bodyPart = GameObject.Find("RArm");
-		BodyParts[3].bodyPos = BodyParts[3].bodyPart.transform.position;
-		BodyParts[3].bodyRot = BodyParts[3].bodyPart.transform.rotation;
-		BodyParts[3].pEmit = GameObject.Find("RArmEmit").particleEmitter;
-		BodyParts[3].rigidbody = BodyParts[3].bodyPart.rigidbody;
-		BodyParts[3].hinge = BodyParts[3].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.RArm].bodyPart = GameObject.Find("RArm");
+		BodyParts[(int)LimbType.RArm].bodyPos = BodyParts[(int)LimbType.RArm].bodyPart.transform.position;
+		BodyParts[(int)LimbType.RArm].bodyRot = BodyParts[(int)LimbType.RArm].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.RArm].pEmit = GameObject.Find("RArmEmit").particleEmitter;
+		BodyParts[(int)LimbType.RArm].rigidbody = BodyParts[(int)LimbType.RArm].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.RArm].hinge = BodyParts[(int)LimbType.RArm].bodyPart.hingeJoint;
 		
-		BodyParts[4].bodyPart = GameObject.Find("LLeg");
-		BodyParts[4].bodyPos = BodyParts[4].bodyPart.transform.position;
-		BodyParts[4].bodyRot = BodyParts[4].bodyPart.transform.rotation;
-		BodyParts[4].pEmit = GameObject.Find("LLegEmit").particleEmitter;
-		BodyParts[4].trail = GameObject.Find("LTrailEmit").GetComponent<TrailRenderer>();
-		BodyParts[4].rigidbody = BodyParts[4].bodyPart.rigidbody;
-		BodyParts[4].hinge = BodyParts[4].bodyPart.hingeJoint;
-		BodyParts[5].bodyPart = GameObject.Find("RLeg");
-		BodyParts[5].bodyPos = BodyParts[5].bodyPart.transform.position;
-		BodyParts[5].bodyRot = BodyParts[5].bodyPart.transform.rotation;
-		BodyParts[5].pEmit = GameObject.Find("RLegEmit").particleEmitter;
-		BodyParts[5].trail = GameObject.Find("RTrailEmit").GetComponent<TrailRenderer>();
-		BodyParts[5].rigidbody = BodyParts[5].bodyPart.rigidbody;
-		BodyParts[5].hinge = BodyParts[5].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.LLeg].bodyPart = GameObject.Find("LLeg");
+		BodyParts[(int)LimbType.LLeg].bodyPos = BodyParts[(int)LimbType.LLeg].bodyPart.transform.position;
+		BodyParts[(int)LimbType.LLeg].bodyRot = BodyParts[(int)LimbType.LLeg].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.LLeg].pEmit = GameObject.Find("LLegEmit").particleEmitter;
+		BodyParts[(int)LimbType.LLeg].trail = GameObject.Find("LTrailEmit").GetComponent<TrailRenderer>();
+		BodyParts[(int)LimbType.LLeg].rigidbody = BodyParts[(int)LimbType.LLeg].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.LLeg].hinge = BodyParts[(int)LimbType.LLeg].bodyPart.hingeJoint;
+		BodyParts[(int)LimbType.RLeg].bodyPart = GameObject.Find("RLeg");
+		BodyParts[(int)LimbType.RLeg].bodyPos = BodyParts[(int)LimbType.RLeg].bodyPart.transform.position;
+		BodyParts[(int)LimbType.RLeg].bodyRot = BodyParts[(int)LimbType.RLeg].bodyPart.transform.rotation;
+		BodyParts[(int)LimbType.RLeg].pEmit = GameObject.Find("RLegEmit").particleEmitter;
+		BodyParts[(int)LimbType.RLeg].trail = GameObject.Find("RTrailEmit").GetComponent<TrailRenderer>();
+		BodyParts[(int)LimbType.RLeg].rigidbody = BodyParts[(int)LimbType.RLeg].bodyPart.rigidbody;
+		BodyParts[(int)LimbType.RLeg].hinge = BodyParts[(int)LimbType.RLeg].bodyPart.hingeJoint;
 		for (int index = 0; index < BodyParts.GetLength(0); index++){
 			BodyParts[index].pEmit.gameObject.active = false;
         }
@@ -165,7 +165,7 @@ public class Limbs : MonoBehaviour {
 		 		}
 			}
 					
-			if(BodyParts[1].hinge == null) {
+			if(BodyParts[(int)LimbType.Torso].hinge == null) {
 			 	state.Kill();
 		}
      	}
@@ -173,7 +173,7 @@ public class Limbs : MonoBehaviour {
 	
 	//Break limb when damaged
 	public void DamageLimb(int limbNum) {
-		if(limbNum<4 && BodyParts[limbNum].hinge != null) {
+		if(limbNum<(int)LimbType.LLeg && BodyParts[limbNum].hinge != null) {
 				BodyParts[limbNum].hinge.breakForce = 20;
 				BodyParts[limbNum].hinge.breakTorque = 22;
 			}
@@ -218,8 +218,8 @@ public class Limbs : MonoBehaviour {
 		lEye.active = false;
 		rEye.active = false;
 		stach.active = false;
-		BodyParts[4].trail.enabled = false;
-		BodyParts[5].trail.enabled = false;
+		BodyParts[(int)LimbType.LLeg].trail.enabled = false;
+		BodyParts[(int)LimbType.RLeg].trail.enabled = false;
 	}
 
 	// Set body back to normal state
@@ -236,7 +236,7 @@ public class Limbs : MonoBehaviour {
 		lEye.active = true;
 		rEye.active = true;
 		stach.active = true;
-		BodyParts[4].trail.enabled = true;
-		BodyParts[5].trail.enabled = true;
+		BodyParts[(int)LimbType.LLeg].trail.enabled = true;
+		BodyParts[(int)LimbType.RLeg].trail.enabled = true;
 	}
 }

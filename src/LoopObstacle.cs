@@ -18,8 +18,8 @@ public class LoopObstacle : MonoBehaviour  {
 			prop = rocketObj.GetComponent <Propulsion> ();
 		}
 
-		if (limbs.BodyParts[1].bodyPart != null) {
-			if (info.collider == limbs.BodyParts[1].bodyPart.collider) {
+		if (limbs.BodyParts[(int)LimbType.Torso].bodyPart != null) {
+			if (info.collider == limbs.BodyParts[(int)LimbType.Torso].bodyPart.collider) {
 				state.Slide (50);
 				prop.Boost ();	
 			}

@@ -25,7 +25,7 @@ public class Missile : MonoBehaviour {
 		// While destroy is set, the missile stops steering and thrusting.
 		if (destroy != true)
 		{
-			bodyPos = limbs.BodyParts[1].bodyPos;
+			bodyPos = limbs.BodyParts[(int)LimbType.Torso].bodyPos;
 			transform.LookAt(bodyPos, Vector3.right);
 			rigidbody.AddRelativeForce(Vector3.forward * missileSpeed);
 		}

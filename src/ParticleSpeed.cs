@@ -16,9 +16,9 @@ public class ParticleSpeed : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		if (limbs.BodyParts[1].bodyPart != null) {
-			transform.position = new Vector3 (0, limbs.BodyParts[1].bodyPos.y, transform.position.z);
-			pEmit.worldVelocity = new Vector3 (0, -limbs.BodyParts[1].rigidbody.velocity.y, 0);
+		if (limbs.BodyParts[(int)LimbType.Torso].bodyPart != null) {
+			transform.position = new Vector3 (0, limbs.BodyParts[(int)LimbType.Torso].bodyPos.y, transform.position.z);
+			pEmit.worldVelocity = new Vector3 (0, -limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity.y, 0);
 		}
 	}
 }

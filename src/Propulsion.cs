@@ -74,11 +74,11 @@ public class Propulsion : MonoBehaviour {
 			aim.aimX = Mathf.Lerp(aim.aimX, xPos, Time.deltaTime*turnSpeed);
 			
 			//keep torso upright
-			limbs.BodyParts[1].rigidbody.AddRelativeForce((torProp*torFor)*5);
+			limbs.BodyParts[(int)LimbType.Torso].rigidbody.AddRelativeForce((torProp*torFor)*5);
 			
 			//make legs contact ground after boost
-			limbs.BodyParts[4].rigidbody.AddRelativeForce((Vector3.up*(10)));
-			limbs.BodyParts[5].rigidbody.AddRelativeForce((Vector3.up*(10)));
+			limbs.BodyParts[(int)LimbType.LLeg].rigidbody.AddRelativeForce((Vector3.up*(10)));
+			limbs.BodyParts[(int)LimbType.RLeg].rigidbody.AddRelativeForce((Vector3.up*(10)));
 			
 			//turn each limb to face upward to give more lift and look toward rocket center
 			for (int index = 0; index < limbs.BodyParts.GetLength(0); index++){
@@ -92,22 +92,22 @@ public class Propulsion : MonoBehaviour {
 			if (!disableControls) {
 				//force torso left when left turned
 				if (turnLeft && !turnRight) {
-					limbs.BodyParts[1].rigidbody.AddForce(Vector3.left*turnFor);
+					limbs.BodyParts[(int)LimbType.Torso].rigidbody.AddForce(Vector3.left*turnFor);
 				}
 	                    
 	        	  	//stabilize body on log flume slide
 	         	 	else if (speed.velX < 0 && !slide) {
-	          			limbs.BodyParts[1].rigidbody.AddForce(Vector3.right*(turnFor*(speed.speedX/125)));
+	          			limbs.BodyParts[(int)LimbType.Torso].rigidbody.AddForce(Vector3.right*(turnFor*(speed.speedX/125)));
 					}
 				
 				//force torso right when right turned
 				if (turnRight && !turnLeft) {
-					limbs.BodyParts[1].rigidbody.AddForce(Vector3.right*turnFor);
+					limbs.BodyParts[(int)LimbType.Torso].rigidbody.AddForce(Vector3.right*turnFor);
 				}
 				
 	         	   	//stablise body on log flume slide
 	            	else if (speed.velX > 0 && !slide) {
-	            		limbs.BodyParts[1].rigidbody.AddForce(Vector3.left*(turnFor*(speed.speedX/125)));	
+	            		limbs.BodyParts[(int)LimbType.Torso].rigidbody.AddForce(Vector3.left*(turnFor*(speed.speedX/125)));	
 					}
 			}
 		}
@@ -116,13 +116,13 @@ public class Propulsion : MonoBehaviour {
 	//Rocket boost script
 	public void Boost() {
 		if(!disableBoost && !dead) {
-			if(limbs.BodyParts[1].rigidbody.velocity.y > 0 && boostSpeed > 0) {
+			if(limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity.y > 0 && boostSpeed > 0) {
 				//get current velocity to boost more once controlling
-				Vector3 curVel = limbs.BodyParts[1].rigidbody.velocity;
+				Vector3 curVel = limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity;
 				//Boost capability determines by boost meter + min boost current speed
 				float currentBoost = boostSpeed + minBoost;
 				//Add boost force in forward facing direction add to current velocity
-				limbs.BodyParts[1].rigidbody.velocity = curVel + (limbs.BodyParts[1].bodyPart.transform.up*currentBoost);
+				limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity = curVel + (limbs.BodyParts[(int)LimbType.Torso].bodyPart.transform.up*currentBoost);
 				uberBoost = false;
 				disableBoost = true;
 				//reduce speed during use
@@ -142,9 +142,9 @@ public class Propulsion : MonoBehaviour {
 	//Boost sent from state machine start of game
 	public void UberBoost(Vector3 boostDir) {
 		//Add uber boost force in sent direction to current velocity
-		Vector3 curVel = limbs.BodyParts[1].rigidbody.velocity;
-		limbs.BodyParts[1].rigidbody.velocity = curVel + (boostDir*uberBoostSpeed);
-		limbs.BodyParts[1].rigidbody.drag = 0;
+		Vector3 curVel = limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity;
+		limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity = curVel + (boostDir*uberBoostSpeed);
+		limbs.BodyParts[(int)LimbType.Torso].rigidbody.drag = 0;
 		state.GetBoost();
 		state.boost = true;
 	}
@@ -164,8 +164,8 @@ public class Propulsion : MonoBehaviour {
 	
 	void StopSlide() {
 		//Turn trails back to normal width after boost
-		limbs.BodyParts[4].trail.startWidth = 0.75f;
-		limbs.BodyParts[5].trail.startWidth = 0.75f;
+		limbs.BodyParts[(int)LimbType.LLeg].trail.startWidth = 0.75f;
+		limbs.BodyParts[(int)LimbType.RLeg].trail.startWidth = 0.75f;
 		//Reset slide bool
 		slide = false;
 		//reset timer amount
@@ -178,8 +178,8 @@ public class Propulsion : MonoBehaviour {
 				limbs.BodyParts[index].rigidbody.drag = 0.6f;
 		}
 		//Turn angular drag back up to stablise
-		limbs.BodyParts[1].rigidbody.angularDrag = 20;
-		limbs.BodyParts[0].rigidbody.angularDrag = 10;
+		limbs.BodyParts[(int)LimbType.Torso].rigidbody.angularDrag = 20;
+		limbs.BodyParts[(int)LimbType.Head].rigidbody.angularDrag = 10;
 		//Reset bolleans so rocket can boost again
 		stun = false;
 		disableControls = false;

@@ -90,7 +90,7 @@ public class Respawner : MonoBehaviour {
 			if (health < 150) {
 				rockMat.SetTexture ("_MainTex", hurtText);
 				
-				for (int i = 2; i < limbs.BodyParts.GetLength(0); i++) {
+				for (int i = (int)LimbType.LArm; i < limbs.BodyParts.GetLength(0); i++) {
 					limbs.DamageLimb(i);
 				}
 			}

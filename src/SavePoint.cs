@@ -17,7 +17,7 @@ public class SavePoint : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (state.dead == false && other.collider == limbs.BodyParts[1].bodyPart.collider)
+        if (state.dead == false && other.collider == limbs.BodyParts[(int)LimbType.Torso].bodyPart.collider)
         {
             respawn.spawnPos = new Vector3(offsetSpawn.x, transform.position.y + offsetSpawn.y, 0);
         }

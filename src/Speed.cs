@@ -17,9 +17,9 @@ public class Speed : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {	
-		if (limbs.BodyParts[1].bodyPart != null) {		
-			speedX = limbs.BodyParts[1].rigidbody.velocity.x;
-			speedY = limbs.BodyParts[1].rigidbody.velocity.y;
+		if (limbs.BodyParts[(int)LimbType.Torso].bodyPart != null) {		
+			speedX = limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity.x;
+			speedY = limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity.y;
 			velX = speedX;
 			
 			if (speedX < 0)

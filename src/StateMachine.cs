@@ -55,8 +55,8 @@ public class StateMachine : MonoBehaviour {
 					limbs.BodyParts[i].rigidbody.drag = 0.6f;
 				}
 				
-				limbs.BodyParts[1].rigidbody.angularDrag = 20;
-				limbs.BodyParts[0].rigidbody.angularDrag = 10;
+				limbs.BodyParts[(int)LimbType.Torso].rigidbody.angularDrag = 20;
+				limbs.BodyParts[(int)LimbType.Head].rigidbody.angularDrag = 10;
 				
 				boostLength = 1;
 				boost = false;
@@ -69,13 +69,13 @@ public class StateMachine : MonoBehaviour {
 			if(prop.disBoostLength <= 0) {
 				prop.disBoostLength = 1;
 				prop.disableBoost = false;
-				limbs.BodyParts[4].trail.startWidth = 1;
-				limbs.BodyParts[5].trail.startWidth = 1;
+				limbs.BodyParts[(int)LimbType.LLeg].trail.startWidth = 1;
+				limbs.BodyParts[(int)LimbType.RLeg].trail.startWidth = 1;
 			}
 		}
 		
 		if(!dead) {
-			float partHeight = limbs.BodyParts[1].bodyPart.transform.position.y;
+			float partHeight = limbs.BodyParts[(int)LimbType.Torso].bodyPart.transform.position.y;
 			float camHeight = camMove.mainCamera.transform.position.y - 150;
 			if(partHeight < camHeight) {
 				Kill();
@@ -90,7 +90,7 @@ public class StateMachine : MonoBehaviour {
 			camMove.shakeAmount = impactForce * 0.5f;
 			camMove.shake = true;
 			
-			limbs.bleed.transform.position = limbs.BodyParts[1].bodyPos;
+			limbs.bleed.transform.position = limbs.BodyParts[(int)LimbType.Torso].bodyPos;
 			limbs.bleed.Emit(20);
 			
 			respawner.crashForce = impactForce * damageMulti;
@@ -105,12 +105,12 @@ public class StateMachine : MonoBehaviour {
 	
 	public void Slide(float velMod) {
 		if(!dead) {		
-			Vector2 slideVel = (Vector2)limbs.BodyParts[1].rigidbody.velocity;
+			Vector2 slideVel = (Vector2)limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity;
 			
 			if(slideVel.x < 0) {
-				limbs.BodyParts[1].rigidbody.velocity = new Vector3(slideVel.x - velMod, slideVel.y, 0);
+				limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity = new Vector3(slideVel.x - velMod, slideVel.y, 0);
 			} else {
-				limbs.BodyParts[1].rigidbody.velocity = new Vector3(slideVel.x + velMod, slideVel.y, 0);
+				limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity = new Vector3(slideVel.x + velMod, slideVel.y, 0);
 			}
 			
 			prop.slide = true;
@@ -152,10 +152,10 @@ public class StateMachine : MonoBehaviour {
 				limbs.BodyParts[i].rigidbody.angularDrag = 0;
 			}
 			
-			limbs.BodyParts[4].trail.time = 0;
-			limbs.BodyParts[5].trail.time = 0;
+			limbs.BodyParts[(int)LimbType.LLeg].trail.time = 0;
+			limbs.BodyParts[(int)LimbType.RLeg].trail.time = 0;
 			
-			limbs.bleed.transform.position = limbs.BodyParts[1].bodyPos;
+			limbs.bleed.transform.position = limbs.BodyParts[(int)LimbType.Torso].bodyPos;
 			limbs.bleed.Emit(20);
 			
 			camMove.DeathCam();
