@@ -14,7 +14,6 @@ public class BackPan : MonoBehaviour {
 
 		//Front Move
 		float backPos_1Y = backPiece[2].transform.position.y;
-		float backPos_1Z = backPiece[2].transform.position.z;
 		if (backPos_1Y < minCamY) {
 			GameObject frontPiece = backPiece[2];
 			backPiece[2] = backPiece[1];
@@ -30,7 +29,6 @@ public class BackPan : MonoBehaviour {
 
 		//Back Move
 		float backPos_3Y = backPiece[0].transform.position.y;
-		float backPos_3Z = backPiece[0].transform.position.z;
 		if (backPos_3Y > maxCamY) {
 			GameObject backFront = backPiece[0];
 			backPiece[0] = backPiece[1];

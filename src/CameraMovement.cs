@@ -66,7 +66,6 @@ public class CameraMovement : MonoBehaviour {
 	public void SetCameraPosition (float newCamY) {
 		camObject = GameObject.Find ("GameCam");
 		mainCamera = camObject.GetComponent<Camera>();
-		camObject = GameObject.Find("GameCam");
 		camObject.transform.position = new Vector3(0, newCamY, -60);
 	}
 	

@@ -149,8 +149,7 @@ public class ScoreCheck : MonoBehaviour {
 			// enough to unlock.
 			if (skipThisLevel < 1 && thisLevelInt > 1)
 			{
-				string skipLvl = "Lvl" + nxtLvlCheckInt.ToString() + "-StarRate";
-				PreviewLabs.PlayerPrefs.SetInt(skipLvl, 1);
+				PreviewLabs.PlayerPrefs.SetInt(nextLvlCheckStr, 1);
 				starArray[nxtLvlCheckInt] = 1;
 			}
 		}

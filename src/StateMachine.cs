@@ -105,7 +105,7 @@ public class StateMachine : MonoBehaviour {
 	
 	public void Slide(float velMod) {
 		if(!dead) {		
-			Vector2 slideVel = (Vector2)limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity;
+			Vector2 slideVel = limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity;
 			
 			if(slideVel.x < 0) {
 				limbs.BodyParts[(int)LimbType.Torso].rigidbody.velocity = new Vector3(slideVel.x - velMod, slideVel.y, 0);

@@ -30,7 +30,6 @@ public class TimeCon : MonoBehaviour
 		if(timeModify)
 		{
 			float timeSlow = Time.timeScale;
-			float fixedTimeSlow = timeSlow * 0.02f;
 			timeSlow = Mathf.Lerp(timeSlow,setTime,Time.deltaTime / 0.25f);
 			float curTest = (timeSlow - setTime);
 			if(timeSlow > maxTime)
