@@ -44,12 +44,12 @@ public class AirPlane : MonoBehaviour {
 	
 	void StorePosition () {
 		// Get the latest y location
-		var xLoc = transform.parent.parent.parent.transform.position.y;
+		var yLoc = transform.parent.parent.parent.transform.position.y;
 		
 		// Store the offset from the section parent transform 
-		var yDist = transform.position.y - xLoc;
+		var yDist = transform.position.y - yLoc;
 		
-		storedPos = new Vector3 (transform.position.x, xLoc + yDist, 0);
+		storedPos = new Vector3 (transform.position.x, yLoc + yDist, 0);
 	}
 
 	void OnCollisionEnter (Collision info)

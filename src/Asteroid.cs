@@ -40,10 +40,10 @@ public class Asteroid : MonoBehaviour {
 	void FixedUpdate () {
 		if (getPos) {
 			// Get the latest y location
-			var xLoc = transform.parent.parent.parent.transform.position.y;
+			var yLoc = transform.parent.parent.parent.transform.position.y;
 
 			// Store the offset from the section parent transform 
-			storedDist = transform.position.y - xLoc;
+			storedDist = transform.position.y - yLoc;
 			storedX = transform.position.x;
 
 			getPos = false;
@@ -82,8 +82,8 @@ public class Asteroid : MonoBehaviour {
 		rigidbody.velocity = Vector3.zero;
 
 		// Apply the stored offsets, paired with latest section position
-		var xLoc = transform.parent.parent.parent.transform.position.y;
-		transform.position = new Vector3 (storedX, storedDist + xLoc, 0);
+		var yLoc = transform.parent.parent.parent.transform.position.y;
+		transform.position = new Vector3 (storedX, storedDist + yLoc, 0);
 
 		// Reset some variables 
 		move = true;

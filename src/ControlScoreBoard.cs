@@ -127,10 +127,10 @@ public class ControlScoreBoard : MonoBehaviour {
 	{
 		// For example, 85 sends 5 to the ones reel, 8 to the tens reel and 0 to the hundreds reel;
 		// 100 sends 0, 0 and 1.
-		int percentPlace = inPercent % 10;
+		int percent1 = inPercent % 10;
 		int percent10 = inPercent / 10 % 10;
 		int percent100 = inPercent / 100;
-		percent1th.Roll(percentPlace);
+		percent1th.Roll(percent1);
 		percent10th.Roll(percent10);
 		percent100th.Roll(percent100);
 	}

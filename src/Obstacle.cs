@@ -8,7 +8,7 @@ using UnityEngine;
 public class Obstacle : MonoBehaviour {
 	void OnCollisionEnter (Collision info) {
 		if (info.gameObject.layer == 8) {
-			var stateObj = GameObject.Find("RocketControl").GetComponent <StateMachine>();
+			var state = GameObject.Find("RocketControl").GetComponent <StateMachine>();
 					
 			var col_x = info.impactForceSum.x;
 			var col_y = info.impactForceSum.y;
@@ -19,12 +19,12 @@ public class Obstacle : MonoBehaviour {
 			if (col_y < 0)
 				col_y = -col_y;
 
-			stateObj.impactForce = col_x + col_y;
+			state.impactForce = col_x + col_y;
 
 			ContactPoint point = info.contacts[0];
-			stateObj.hitPoint = point.point;
+			state.hitPoint = point.point;
 
-			stateObj.Crash();
+			state.Crash();
 		}
 	}
 }

@@ -142,12 +142,12 @@ public class ScoreCheck : MonoBehaviour {
 		{
 			int nxtLvlCheckInt = curLvl + 1;
 			string nextLvlCheckStr = "Lvl" + nxtLvlCheckInt.ToString() + "-StarRate";
-			int skipThisLevel = PreviewLabs.PlayerPrefs.GetInt(nextLvlCheckStr);
+			int nextLevelRate = PreviewLabs.PlayerPrefs.GetInt(nextLvlCheckStr);
 			int thisLevelInt = PreviewLabs.PlayerPrefs.GetInt(scoreStar);
 			// The next level gets rate 1 only if it is still locked and this level's stored rate
 			// is above 1. ScoreSet stores the star count plus one, so a single earned star is
 			// enough to unlock.
-			if (skipThisLevel < 1 && thisLevelInt > 1)
+			if (nextLevelRate < 1 && thisLevelInt > 1)
 			{
 				PreviewLabs.PlayerPrefs.SetInt(nextLvlCheckStr, 1);
 				starArray[nxtLvlCheckInt] = 1;

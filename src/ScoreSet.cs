@@ -43,8 +43,8 @@ public class ScoreSet : MonoBehaviour {
 		scoreCheck = GameObject.Find("ScoreCheck").GetComponent<ScoreCheck>();
 		camMove = GameObject.Find("CameraMovement").GetComponent<CameraMovement>();
 		timer = GameObject.Find("Timer").GetComponent<Timer>();
-		GameObject missile = GameObject.Find("RocketControl");
-		state = missile.GetComponent<StateMachine>();
+		GameObject rocketObj = GameObject.Find("RocketControl");
+		state = rocketObj.GetComponent<StateMachine>();
 	}
 	
 	void Update ()

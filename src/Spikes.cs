@@ -40,8 +40,8 @@ public class Spikes : MonoBehaviour {
 	}
 	
 	void CreateJoint () {
-		var attachedObject = stabbedObject.AddComponent<FixedJoint>();
-				attachedObject.connectedBody = gameObject.rigidbody;
+		var joint = stabbedObject.AddComponent<FixedJoint>();
+				joint.connectedBody = gameObject.rigidbody;
 					
 				state.hitPoint = stabbedObject.transform.position;
 				state.Crash();
