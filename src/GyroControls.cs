@@ -61,7 +61,7 @@ using UnityEngine;
 			
 			if(gyroAngle > -25 && gyroAngle < 25) {
 				aim.aimX = 0;
-				turnAngle = 100;
+				turnAngle = maxAimY;
 				xForce = prop.turnFor;
 			}
 			 
@@ -88,8 +88,8 @@ using UnityEngine;
 				aim.aimY = 10;
 			}
 			
-			if(aim.aimY > 100) {
-				aim.aimY = 100;
+			if(aim.aimY > maxAimY) {
+				aim.aimY = maxAimY;
 			}
 			
 			 //prevent too many x forces

@@ -55,7 +55,7 @@ using UnityEngine;
 			
 			if(gyroAngle > -25 && gyroAngle < 25) {
 				aim.aimX = 0;
-				turnAngle = 100;
+				turnAngle = maxAimY;
 				xForce = prop.turnFor;
 			}
 			 
@@ -82,8 +82,8 @@ using UnityEngine;
 				aim.aimY = 10;
 			}
 			
-			if(aim.aimY > 100) {
-				aim.aimY = 100;
+			if(aim.aimY > maxAimY) {
+				aim.aimY = maxAimY;
 			}
 			
 			 //prevent too many x forces
