@@ -294,7 +294,7 @@ public static class Scenes
 		return board;
 	}
 
-	/// Behaviours that no job starts, placed where they disturb none.
+	/// Behaviours that run on their own, placed where they disturb none.
 	static void Standalone(GameObject gameCam)
 	{
 		GameObject sprites = Make("Sprites", null, 0, 0, 0);

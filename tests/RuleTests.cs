@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// The rules the jobs rest on: unlocking, records, crashes, boosting, the score board and settings.
+/// The rules the game rests on: unlocking, records, crashes, boosting, the score board and settings.
 public class RuleTests : GameTest
 {
 	public RuleTests() : base("Effect=2 Music=0 Gyro=2 Lvl0-StarRate=0 Lvl3-StarRate=3") { }

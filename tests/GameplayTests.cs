@@ -3,10 +3,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// One test a job of the game, driven through the start program's commands.
-public class JobTests : GameTest
+/// One test per feature of the game, driven through the start program's commands.
+public class GameplayTests : GameTest
 {
-	public JobTests() : base("Lvl0-StarRate=4 Lvl1-StarRate=2 Lvl5-StarRate=1 Lvl11-StarRate=1") { }
+	public GameplayTests() : base("Lvl0-StarRate=4 Lvl1-StarRate=2 Lvl5-StarRate=1 Lvl11-StarRate=1") { }
 
 	[Fact]
 	public void StartFadesInThenLoadsTheGameWithTheFadeCarriedOver()
